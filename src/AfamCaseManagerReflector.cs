@@ -77,6 +77,7 @@ namespace BelneLia.AspenFeaststockAssayManager.AFAMInterface
         {
             if (GetCaseManagerMethod == null) return null;  // Can happen if CaseMan already unloaded
             object caseMan = GetCaseManager();
+            if (caseMan == null) return null;  // No case manager yet, so no current case
             // The CurrentCase getter is invoked on the case manager instance returned above.
             return CurrentCase.GetterMethod().Invoke(caseMan, null);
         }

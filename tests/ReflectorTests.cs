@@ -36,6 +36,17 @@ namespace AFAMInterface.Tests
         [Fact]
         public void CanExecuteAFAMMethods_TrueOnlyWithACaseOpen()
         {
+            FieldInfo theManager = typeof(AfamCaseManager).GetField("theManager", BindingFlags.NonPublic | BindingFlags.Static);
+            object host = theManager.GetValue(null);
+            theManager.SetValue(null, null);  // no case manager yet
+            try
+            {
+                Assert.False(PropertyReflector.GetInstance().CanExecuteAFAMMethods());
+            }
+            finally
+            {
+                theManager.SetValue(null, host);
+            }
             OpenCase(null);
             Assert.False(PropertyReflector.GetInstance().CanExecuteAFAMMethods());
             OpenCase(new AfamCase());

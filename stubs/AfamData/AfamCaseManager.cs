@@ -10,7 +10,7 @@ namespace BelneLia.AspenFeedstockAssayManager.AfamData
     /// </summary>
     public class AfamCaseManager
     {
-        static readonly AfamCaseManager theManager = new AfamCaseManager();
+        static AfamCaseManager theManager = new AfamCaseManager();
 
         public static AfamCaseManager GetCaseManager()
         {
