@@ -66,11 +66,10 @@ namespace BelneLia.AspenFeaststockAssayManager.AFAMInterface
 
         public object GetCaseManager()
         {
-            LazyMethodInfo getCaseManager = GetCaseManagerMethod;
-            if (getCaseManager == null) return null;
+            if (GetCaseManagerMethod == null) return null;
             // The target is null and there are no arguments, so GetCaseManager is called as a
             // static method.
-            return getCaseManager.GetMethod().Invoke(null, new object[0]);
+            return GetCaseManagerMethod.GetMethod().Invoke(null, new object[0]);
         }
 
         public object GetCurrentCase()
